@@ -1,0 +1,15 @@
+using System;
+
+namespace Assets.Scripts.Data.DataTypes.BodyParts
+{
+    /// <summary>
+    /// Single leg, used as a member of Legs.
+    /// </summary>
+    [Serializable]
+    public class RightLeg : BodyPart
+    {
+        public RightLeg(string name, string path, bool isOpened, bool isEqiped) : base(name, path, isOpened, isEqiped)
+        {
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using Assets.Scripts.Infrastructure.Services.ShopServiceFolder;
+using UnityEngine;
+
+namespace Assets.Scripts.Logic.UI.Shop
+{
+    /// <summary>
+    /// Advances the shop one page. Construct must run before the first click.
+    /// </summary>
+    public class NextShopPageButton : ButtonBase
+    {
+        private ShopService _shopService;
+
+        public void Construct(ShopService shopService)
+        {
+            _shopService = shopService;
+        }
+
+        private void Awake()
+        {
+            // Base setup runs before _button is used below.
+            base.Awake();
+            _button.onClick.AddListener(SwitchNextPage);
+        }
+
+        private void SwitchNextPage()
+        {
+            _shopService.SwitchNextPage();
+        }
+    }
+}
