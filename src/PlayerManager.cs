@@ -1,11 +1,9 @@
 using Assets.Scripts.Infrastructure.Services;
 using Assets.Scripts.Infrastructure.Services.AudioServiceFolder;
-using Assets.Scripts.Infrastructure.Services.FileService;
 using Assets.Scripts.Infrastructure.Services.GameControlServicefolder;
 using Assets.Scripts.Infrastructure.Services.LevelServiceFolder;
 using Assets.Scripts.Logic.ObstacleScripts;
 using Assets.Scripts.Logic.Player;
-using Assets.Scripts.Logic.Signals;
 using UnityEngine;
 
 /// <summary>

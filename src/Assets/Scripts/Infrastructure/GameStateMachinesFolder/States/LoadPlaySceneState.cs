@@ -9,14 +9,6 @@ using Assets.Scripts.Infrastructure.Services.LevelServiceFolder;
 using Assets.Scripts.Infrastructure.Services.ProgressServiceFolder;
 using Assets.Scripts.Infrastructure.Services.SaveLoadServiceFolder;
 using Assets.Scripts.Infrastructure.Services.StaticDataServiceFolder;
-using Assets.Scripts.Infrastructure.Services.UIFactoryService;
-using Assets.Scripts.Logic.Gameplay;
-using Assets.Scripts.Logic.TheDoorPuzzle;
-using Assets.Scripts.Logic.UI.AudioSetting;
-using Assets.Scripts.Logic.UI.ContineGameUI;
-using Assets.Scripts.Logic.UI.GiftFolder;
-using Assets.Scripts.Logic.UI.HUDFolder;
-using Assets.Scripts.Logic.UI.ShopUIFolder;
 using UnityEngine;
 
 namespace Assets.Scripts.Infrastructure.GameStateMachinesFolder.States

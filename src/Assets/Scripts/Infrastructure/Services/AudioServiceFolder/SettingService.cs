@@ -119,7 +119,7 @@ namespace Assets.Scripts.Infrastructure.Services.AudioServiceFolder
         }
 
         /// <summary>
-        /// Every scene, including ones not listed, gets the main menu clip.
+        /// The play scene gets its own clip; every other scene gets the main menu clip.
         /// </summary>
         public AudioClip  GetMusic(SceneID sceneID) 
         {
@@ -129,7 +129,7 @@ namespace Assets.Scripts.Infrastructure.Services.AudioServiceFolder
                     return _staticDataService.GetSettingStaticData().MainMenuSceneMusic;
 
                 case SceneID.Play:
-                    return _staticDataService.GetSettingStaticData().MainMenuSceneMusic;
+                    return _staticDataService.GetSettingStaticData().PlaySceneMusic;
 
                 default:
                     return _staticDataService.GetSettingStaticData().MainMenuSceneMusic;

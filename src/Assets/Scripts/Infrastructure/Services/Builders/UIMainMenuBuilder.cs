@@ -1,5 +1,4 @@
 using Assets.Scripts.Data.Enums;
-using Assets.Scripts.Data.Static;
 using Assets.Scripts.Infrastructure.GameStateMachinesFolder;
 using Assets.Scripts.Infrastructure.Services.AudioServiceFolder;
 using Assets.Scripts.Infrastructure.Services.BankServiceFolder;

@@ -114,12 +114,12 @@ namespace Assets.Scripts.Infrastructure.Services.LevelServiceFolder
 
             Level newLevel = new Level(_staticLevels[_selectedLevel.SceneID].SceneID, _staticLevels[_selectedLevel.SceneID].IsOpened, _staticLevels[_selectedLevel.SceneID].IsComplete, _staticLevels[_selectedLevel.SceneID].SavedPosition, saveZones, levelStages);
             _selectedLevel = newLevel;
-            _gameStateMachine.EnterState<LoadPlaySceneState, SceneID>(_selectedLevel.SceneID);
+            _gameStateMachine.EnterState<LoadPlaySceneState>(_selectedLevel.SceneID);
         }
 
         public void ContinueLevel()
         {
-            _gameStateMachine.EnterState<LoadPlaySceneState, SceneID>(_selectedLevel.SceneID);
+            _gameStateMachine.EnterState<LoadPlaySceneState>(_selectedLevel.SceneID);
         }
 
         public void ExitLevel()
@@ -137,9 +137,10 @@ namespace Assets.Scripts.Infrastructure.Services.LevelServiceFolder
         public void CompleteLevel(SceneID levelId)
         {
             _levels[levelId].IsComplete = true;
-            // Relies on the next SceneID enum value being a level in _levels; completing the last
-            // one makes the indexer throw.
-            OpenLevel(levelId + 1);
+            // Opens the next SceneID enum value when it is a level in _levels; the last level has
+            // none to open.
+            if (_levels.ContainsKey(levelId + 1))
+                OpenLevel(levelId + 1);
             OnLevelComplete?.Invoke();
         }
 
