@@ -159,6 +159,7 @@ namespace UnityPlayer
                     Print(root, 0, true);
                 return;
             }
+            _output.WriteLine("scene " + Engine.ActiveScene.Name);
             foreach (GameObject root in Engine.LoadedRoots())
                 Print(root, 0, false);
             foreach (AudioMixer mixer in Resources.Placeholders<AudioMixer>())
