@@ -32,6 +32,12 @@ namespace Tests
         }
 
         /// <summary>
+        /// Starts the game, starts Morning anew from the level window, then runs the commands.
+        /// </summary>
+        public string PlayMorning(params string[] commands) =>
+            Play(new[] { "click LevelsButton", "click MorningButton", "click StartNewButton" }.Concat(commands).ToArray());
+
+        /// <summary>
         /// The progress saved under "Saves", as the game wrote it.
         /// </summary>
         public JObject Progress => JObject.Parse(JObject.Parse(File.ReadAllText(PrefsFile))["Saves"].Value<string>());
