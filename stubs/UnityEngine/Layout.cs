@@ -30,7 +30,7 @@ namespace UnityEngine
                 int insertAt = 0;
                 foreach (FieldInfo field in current.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (field.IsInitOnly || field.IsNotSerialized || typeof(Delegate).IsAssignableFrom(field.FieldType))
+                    if (field.IsInitOnly || field.IsDefined(typeof(NonSerializedAttribute), false) || typeof(Delegate).IsAssignableFrom(field.FieldType))
                         continue;
                     if (field.IsPublic || field.IsDefined(typeof(SerializeField), false))
                         fields.Insert(insertAt++, field);
@@ -252,7 +252,7 @@ namespace UnityEngine
                     // A component that [RequireComponent] added is the one the entry fills.
                     Component component = type == typeof(Transform)
                         ? gameObject.transform
-                        : gameObject.GetComponents<Component>().FirstOrDefault(c => c.GetType() == type && !_bindings.Any(b => b.target == c)) ?? gameObject.AddComponentRaw(type);
+                        : gameObject.GetComponents<Component>().FirstOrDefault(c => c.GetType() == type && !_bindings.Any(b => ReferenceEquals(b.target, c))) ?? gameObject.AddComponentRaw(type);
                     _bindings.Add((component, entry));
                 }
                 foreach (JObject child in node["children"]?.Cast<JObject>() ?? Enumerable.Empty<JObject>())
