@@ -345,12 +345,6 @@ namespace UnityEngine
             return coroutine;
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner)
-        {
-            foreach (Coroutine coroutine in _coroutines.Where(c => c.Owner == owner))
-                coroutine.Done = true;
-        }
-
         private static void Step(Coroutine coroutine)
         {
             try

@@ -88,9 +88,6 @@ namespace UnityEngine
         public void SetBool(string name, bool value) => _bools[name] = value;
         public bool GetBool(string name) => _bools.TryGetValue(name, out bool value) && value;
         public void SetFloat(int id, float value) => _floats[id] = value;
-        public void SetFloat(string name, float value) => _floats[StringToHash(name)] = value;
-        public float GetFloat(int id) => _floats.TryGetValue(id, out float value) ? value : 0;
-        public float GetFloat(string name) => GetFloat(StringToHash(name));
 
         public void CrossFade(string stateName, float normalizedTransitionDuration) => Play(stateName);
 

@@ -255,8 +255,6 @@ namespace UnityEngine
                     Engine.EnabledChanged(this);
             }
         }
-
-        public bool isActiveAndEnabled => _enabled && _gameObject.activeInHierarchy;
     }
 
     /// <summary>
@@ -276,8 +274,6 @@ namespace UnityEngine
             }
             return StartCoroutine((IEnumerator)method.Invoke(this, null));
         }
-
-        public void StopAllCoroutines() => Engine.StopCoroutines(this);
     }
 
     /// <summary>
@@ -285,7 +281,6 @@ namespace UnityEngine
     /// </summary>
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject => (T)Activator.CreateInstance(typeof(T), true);
     }
 
     /// <summary>

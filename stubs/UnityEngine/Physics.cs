@@ -18,7 +18,6 @@ namespace UnityEngine
         public Vector3 point { get; internal set; }
         public float distance { get; internal set; }
         public Collider collider { get; internal set; }
-        public Transform transform => collider?.transform;
     }
 
     public class Collision
@@ -81,7 +80,6 @@ namespace UnityEngine
     {
         public Vector3 velocity;
         public bool useGravity = true;
-        public float mass = 1;
 
         private Vector3 _force;
 
@@ -91,7 +89,8 @@ namespace UnityEngine
         {
             if (useGravity)
                 velocity += Physics.gravity * deltaTime;
-            velocity += _force / mass * deltaTime;
+            // Forces act on a mass of one.
+            velocity += _force * deltaTime;
             _force = Vector3.zero;
 
             Vector3 from = transform.position;

@@ -16,7 +16,6 @@ namespace UnityEngine
         public static float time => Engine.Time;
         public static float deltaTime => Engine.DeltaTime;
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static int frameCount => Engine.Frame;
     }
 
     public static class Application
@@ -111,7 +110,6 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
-        public float progress => isDone ? 1 : 0;
     }
 
     public static class Resources
@@ -197,8 +195,6 @@ namespace UnityEngine
             Save();
         }
 
-        public static bool HasKey(string key) => Values.ContainsKey(key);
-
         public static void Save()
         {
             Directory.CreateDirectory(Engine.PlayerPrefsFolder);
@@ -259,14 +255,7 @@ namespace UnityEngine
     {
         None,
         Space,
-        LeftShift,
-        RightShift,
-        Escape,
-        Return,
-        W,
-        A,
-        S,
-        D
+        LeftShift
     }
 
     /// <summary>
