@@ -6,13 +6,15 @@ namespace Tests
     public class LevelTests
     {
         [Fact]
-        public void FinishingMorningOpensDayWhichCanThenBeStarted()
+        public void FinishingMorningOpensDayWhichStaysOpenedAndKeepsItsCheckpointWhenStartedAnew()
         {
             var session = new GameSession();
             string output = session.Play(
                 "click LevelsButton", "click MorningButton", "show LevelWindow", "click StartNewButton", "show",
                 "touch Finish", "click PauseButton", "click MainMenuButton",
-                "click LevelsButton", "click DayButton", "show LevelWindow", "click StartNewButton", "show");
+                "click LevelsButton", "click DayButton", "show LevelWindow", "click StartNewButton", "show",
+                "touch SaveZone_0", "click PauseButton", "click MainMenuButton", "click LevelsButton", "click DayButton", "show LevelWindow");
+            string restarted = session.Play("click LevelsButton", "click DayButton", "click ContinueButton", "wait 1", "show Player(Clone)");
 
             string window = GameSession.Shown(output, "show LevelWindow");
             Assert.Contains("LevelName: text \"Утро\"", window);
@@ -30,6 +32,10 @@ namespace Tests
             Assert.Contains("LevelName: text \"День\"", window);
             Assert.Contains("StartNewButton: button\n", window);
             Assert.Contains("scene Day", GameSession.Shown(output, "show", 2));
+            window = GameSession.Shown(output, "show LevelWindow", 3);
+            Assert.Contains("StartNewButton: button\n", window);
+            Assert.Contains("ContinueButton: button\n", window);
+            Assert.Contains("Player(Clone): at (0.00, 0.00, 10.00)", restarted);
             Assert.DoesNotContain("[exception]", output);
         }
 

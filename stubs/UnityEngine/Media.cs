@@ -22,8 +22,6 @@ namespace UnityEngine
         public AudioClip clip;
         private bool _isPlaying;
 
-        public bool isPlaying => _isPlaying;
-
         public void Play()
         {
             _isPlaying = clip != null;
@@ -153,8 +151,6 @@ namespace UnityEngine.Audio
             _values[name] = value;
             return true;
         }
-
-        public bool GetFloat(string name, out float value) => _values.TryGetValue(name, out value);
 
         internal string Describe() =>
             "mixer " + name + ": " + string.Join(", ", _values.OrderBy(v => v.Key).Select(v => v.Key + "=" + v.Value.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture)));

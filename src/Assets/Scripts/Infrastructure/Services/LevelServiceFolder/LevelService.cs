@@ -94,8 +94,8 @@ namespace Assets.Scripts.Infrastructure.Services.LevelServiceFolder
         }
 
         /// <summary>
-        /// Rebuilds the selected level fresh from static data, dropping its progress. _levels keeps
-        /// the old object until WriteProgress stores the new one.
+        /// Rebuilds the selected level fresh from static data, dropping its progress but keeping it
+        /// opened. _levels keeps the old object until WriteProgress stores the new one.
         /// </summary>
         public void StartNewGame()
         {
@@ -112,7 +112,7 @@ namespace Assets.Scripts.Infrastructure.Services.LevelServiceFolder
                 levelStages.Add(new LevelStage(stage.ID, stage.IsOpened));
             }
 
-            Level newLevel = new Level(_staticLevels[_selectedLevel.SceneID].SceneID, _staticLevels[_selectedLevel.SceneID].IsOpened, _staticLevels[_selectedLevel.SceneID].IsComplete, _staticLevels[_selectedLevel.SceneID].SavedPosition, saveZones, levelStages);
+            Level newLevel = new Level(_staticLevels[_selectedLevel.SceneID].SceneID, _selectedLevel.IsOpened, _staticLevels[_selectedLevel.SceneID].IsComplete, _staticLevels[_selectedLevel.SceneID].SavedPosition, saveZones, levelStages);
             _selectedLevel = newLevel;
             _gameStateMachine.EnterState<LoadPlaySceneState>(_selectedLevel.SceneID);
         }
