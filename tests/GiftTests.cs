@@ -26,11 +26,12 @@ namespace Tests
         }
 
         [Theory]
-        [InlineData(12, 0, "none", "Day1")]
-        [InlineData(30, 0, "Day2", "Day1")]
-        [InlineData(60, 0, "Day1", "none")]
-        [InlineData(30, 5, "Day1", "Day6")]
-        public void TheStreakOpensTheNextGiftBetween24And48HoursAndStartsAgainAfterThat(int hoursSinceReceived, int currentDay, string opened, string received)
+        [InlineData(12, 0, 2, "none", "Day1")]
+        [InlineData(30, 0, 2, "Day2", "Day1")]
+        [InlineData(60, 0, 2, "Day1", "none")]
+        [InlineData(30, 5, 2, "Day1", "Day6")]
+        [InlineData(30, 1, 1, "Day2", "Day1")]
+        public void TheStreakOpensTheNextGiftBetween24And48HoursAndStartsAgainAfterThat(int hoursSinceReceived, int currentDay, int currentGiftState, string opened, string received)
         {
             var session = new GameSession();
             session.Play("click GiftButton", "click Day1");
@@ -39,7 +40,7 @@ namespace Tests
                 JToken gifts = progress["GiftData"];
                 gifts["RecieveData"] = DateTime.UtcNow.AddHours(-hoursSinceReceived).ToString();
                 gifts["CurrentDay"] = currentDay;
-                gifts["Gifts"][currentDay]["GiftState"] = 2;
+                gifts["Gifts"][currentDay]["GiftState"] = currentGiftState;
             });
 
             string shown = GameSession.Shown(session.Play("click GiftButton", "show DailyGiftWindow"), "show DailyGiftWindow");

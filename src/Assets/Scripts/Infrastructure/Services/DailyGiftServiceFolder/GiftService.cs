@@ -66,6 +66,8 @@ public class GiftService : IService, ISaveWriter
             ? null
             : DateTime.Parse(giftData.RecieveData);
         _giftList = giftData.Gifts;
+        // The saved day's gift is the current one again, so the first check goes by its saved state.
+        _currentGift = _giftList[_currentDay];
         // The check loop starts only after the data is loaded, because it indexes _giftList and
         // reads _recievedData.
         _coroutineRunner.StartCoroutine(CheckForReceiveGiftRoutine());
@@ -115,7 +117,7 @@ public class GiftService : IService, ISaveWriter
             if (difference < _interval)
             {
                 // Within the 24-hour window this restores the current gift without changing its
-                // state, e.g. after a reload.
+                // state.
                 _currentGift = _giftList[_currentDay];
             }
 
