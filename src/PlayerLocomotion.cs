@@ -30,7 +30,7 @@ public class PlayerLocomotion : MonoBehaviour
     public float _leapingVelocity;
     public float _fallingVelocity;
 
-    public float maxDistance = 0.1f;
+    public float maxDistance = 0.5f;
     public float raycastHeightOffset = 0.5f;
 
     public LayerMask _groundLayer;
@@ -151,8 +151,8 @@ public class PlayerLocomotion : MonoBehaviour
             }
         }
 
-        // A ray of radius 0.1 reaching 0.1 units below the raised origin counts as ground only
-        // inside the ground layer mask.
+        // A sphere of radius 0.1 cast 0.5 units down from the raised origin reaches 0.1 below the
+        // feet, and counts as ground only inside the ground layer mask.
         if (Physics.SphereCast(raycastOrigin, 0.1f, -Vector3.up, out hit, maxDistance, _groundLayer))
         {
             if(!isGrounded && _playerManager.isInteracting)
