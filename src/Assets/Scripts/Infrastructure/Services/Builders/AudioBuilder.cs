@@ -1,3 +1,4 @@
+using Assets.Scripts.Data;
 using Assets.Scripts.Data.Enums;
 using Assets.Scripts.Infrastructure.Services.AudioServiceFolder;
 using UnityEngine;
@@ -20,7 +21,7 @@ public class AudioBuilder : IAudioBuilder
 
     public GameObject Build(SceneID sceneID)
     {
-        GameObject _backgroundAudio = _factory.Create("Audio/BackgroundAudio");
+        GameObject _backgroundAudio = _factory.Create(AssetPaths.MUSIC);
         var _backgroundAudioScript = _backgroundAudio.GetComponent<BackgroundAudio>();
         // The scene ID is passed to the audio script, which chooses what to play from it.
         _backgroundAudioScript.Construct(_audioService, sceneID);

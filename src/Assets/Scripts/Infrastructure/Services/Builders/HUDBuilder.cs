@@ -1,3 +1,4 @@
+using Assets.Scripts.Data;
 using Assets.Scripts.Infrastructure.Services.AudioServiceFolder;
 using Assets.Scripts.Infrastructure.Services.BankServiceFolder;
 using Assets.Scripts.Infrastructure.Services.GameControlServicefolder;
@@ -49,7 +50,7 @@ public class HUDBuilder : IBuilder
 
     public GameObject Build()
     {
-        GameObject hud = _factory.Create("UI/HUD", _root);
+        GameObject hud = _factory.Create(AssetPaths.HUD, _root);
 
         ConstructHUDController(hud);
 

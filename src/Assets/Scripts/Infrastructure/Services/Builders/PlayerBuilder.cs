@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Assets.Scripts.Data;
 using Assets.Scripts.Data.DataTypes.BodyParts;
 using Assets.Scripts.Infrastructure.Services.AudioServiceFolder;
 using Assets.Scripts.Infrastructure.Services.BodyPartServiceFolder;
@@ -41,8 +42,8 @@ public class PlayerBuilder : IBuilder
 
     public GameObject Build()
     {
-        GameObject cameraManager = _factory.Create("Character/Player/CameraManager");
-        _currentPlayer = _factory.Create("Character/Player/Player");
+        GameObject cameraManager = _factory.Create(AssetPaths.CAMERA);
+        _currentPlayer = _factory.Create(AssetPaths.PLAYER);
         var playerManager = _currentPlayer.GetComponent<PlayerManager>();
         CameraManager camManager = cameraManager.GetComponent<CameraManager>();
         // The player and camera reference each other, so both are created before either is
@@ -64,7 +65,7 @@ public class PlayerBuilder : IBuilder
     /// </summary>
     public GameObject BuildForShop()
     {
-        _currentPlayer = _factory.Create("Character/Player/PlayerForShop", _staticService.GetPlayerStaticData().MainMenuSpawnPosition);
+        _currentPlayer = _factory.Create(AssetPaths.PLAYER_FOR_SHOP, _staticService.GetPlayerStaticData().MainMenuSpawnPosition);
         SpawnBodyParts();
 
 

@@ -1,3 +1,4 @@
+using Assets.Scripts.Data;
 using Assets.Scripts.Data.Enums;
 using Assets.Scripts.Infrastructure.GameStateMachinesFolder;
 using Assets.Scripts.Infrastructure.Services.AudioServiceFolder;
@@ -66,7 +67,7 @@ public class UIMainMenuBuilder : IBuilder
     public GameObject Build()
     {
         // Initialize must run first so _root is set.
-        GameObject mainMenu = _factory.Create("UI/MainMenu", _root.transform);
+        GameObject mainMenu = _factory.Create(AssetPaths.MAIN_MENU, _root.transform);
 
         ConstructMoneyButton(mainMenu);
         ConstructStartWindow(mainMenu);

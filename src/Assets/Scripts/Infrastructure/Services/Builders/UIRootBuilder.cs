@@ -1,3 +1,4 @@
+using Assets.Scripts.Data;
 using UnityEngine;
 
 namespace Assets.Scripts.Infrastructure.Services.Builders
@@ -15,7 +16,7 @@ public class UIRootBuilder : IBuilder
     }
 
     public GameObject Build() =>
-        _factory.Create("UI/UIRoot");
+        _factory.Create(AssetPaths.UI_ROOT);
 
 }
 }

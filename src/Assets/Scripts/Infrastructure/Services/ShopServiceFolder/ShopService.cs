@@ -1,3 +1,4 @@
+using Assets.Scripts.Data;
 using Assets.Scripts.Data.DataTypes;
 using Assets.Scripts.Data.Enums;
 using Assets.Scripts.Data.ShopData;
@@ -189,14 +190,14 @@ namespace Assets.Scripts.Infrastructure.Services.ShopServiceFolder
 
         private ShopPage CreateShopPage(PageID pageID, ShopContainerUI shop, Dictionary<string, ShopItem> shopItemMap)
         {
-            GameObject shopPageObject = _factory.Create("UI/Shop/ShopPage", shop.transform);
+            GameObject shopPageObject = _factory.Create(AssetPaths.SHOP_PAGE, shop.transform);
             List<GameObject> rows = new List<GameObject>();
 
             // Five rows of five buttons hold at most 25 items per page; a 26th item would index
             // rows[5] and throw.
             for (int i = 0; i < 5; i++)
             {
-                rows.Add(_factory.Create("UI/Shop/ShopRow", shopPageObject.transform));
+                rows.Add(_factory.Create(AssetPaths.SHOP_ROW, shopPageObject.transform));
             }
 
             int row = 0;
@@ -211,7 +212,7 @@ namespace Assets.Scripts.Infrastructure.Services.ShopServiceFolder
                 }
 
                 ShopItem item = shopItemMap.Values.ElementAt(i);
-                GameObject itemButtonObject = _factory.Create("UI/Shop/ShopItemButton", rows[row].transform);
+                GameObject itemButtonObject = _factory.Create(AssetPaths.SHOP_ITEM, rows[row].transform);
                 itemButtonObject.GetComponent<ShopItemButton>().Construct(this, item, shop);
             }
 

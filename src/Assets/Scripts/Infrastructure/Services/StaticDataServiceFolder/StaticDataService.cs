@@ -1,3 +1,4 @@
+using Assets.Scripts.Data;
 using Assets.Scripts.Data.StaticData;
 using Assets.Scripts.Data.StaticData.LevelStatic;
 using System.Collections.Generic;
@@ -50,17 +51,17 @@ namespace Assets.Scripts.Infrastructure.Services.StaticDataServiceFolder
         private void LoadLevelStaticData()
         {
             // Resources.Load returns null if the asset is missing at this path.
-            _levelStaticData = Resources.Load<LevelStaticData>("StaticData/Levels/Levels");
+            _levelStaticData = Resources.Load<LevelStaticData>(AssetPaths.LEVEL_STATIC_DATA);
         }
 
         private void LoadSettingStaticData()
         {
-            _settingStaticData = Resources.Load<SettingStaticData>("StaticData/Settings/SettingStaticData");
+            _settingStaticData = Resources.Load<SettingStaticData>(AssetPaths.SETTING_STATIC_DATA);
         }
 
         private void LoadPlayerStaticData()
         {
-            _playerStaticData = Resources.Load<PlayerStaticData>("StaticData/Player/PlayerStaticData");
+            _playerStaticData = Resources.Load<PlayerStaticData>(AssetPaths.PLAYER_STATIC_DATA);
         }
 
         private void LoadBodyPartsStaticData()
@@ -68,28 +69,28 @@ namespace Assets.Scripts.Infrastructure.Services.StaticDataServiceFolder
             // Keyed by item name, so two items with the same name make ToDictionary throw.
             // Ordering by ID sets the insertion order.
             _hatsStaticMap = Resources
-                .LoadAll<HatStaticItem>("StaticData/ShopItems/Hats")
+                .LoadAll<HatStaticItem>(AssetPaths.HATS_PATH)
                 .OrderBy(x => x.ID)
                 .ToDictionary(x => x.Hat.Name, x => x);
 
             _headsStaticMap = Resources
-                .LoadAll<HeadStaticItem>("StaticData/ShopItems/Heads")
+                .LoadAll<HeadStaticItem>(AssetPaths.HEADS_PATH)
                 .OrderBy(x => x.ID)
                 .ToDictionary(x => x.Head.Name, x => x);
 
             _bodiesStaticMap = Resources
-                .LoadAll<BodyStaticItem>("StaticData/ShopItems/Bodies")
+                .LoadAll<BodyStaticItem>(AssetPaths.BODIES_PATH)
                 .OrderBy(x => x.ID)
                 .ToDictionary(x => x.Body.Name, x => x);
 
             _armsStaticMap = Resources
-                .LoadAll<ArmsStaticItem>("StaticData/ShopItems/Arms")
+                .LoadAll<ArmsStaticItem>(AssetPaths.ARMS_PATH)
                 .OrderBy(x => x.ID)
                 .ToDictionary(x => x.Arms.Name, x => x);
 
             // A folder with no assets gives an empty map rather than null.
             _legStaticMap = Resources
-                .LoadAll<LegStaticItem>("StaticData/ShopItems/Legs")
+                .LoadAll<LegStaticItem>(AssetPaths.LEGS_PATH)
                 .OrderBy(x => x.ID)
                 .ToDictionary(x => x.Legs.Name, x => x);
 
