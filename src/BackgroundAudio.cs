@@ -9,17 +9,17 @@ public class BackgroundAudio : MonoBehaviour
     [SerializeField] private AudioSource _music;
     [SerializeField] private AudioSource _sound;
 
-    private SettingService _audioService;
+    private SettingService _settingService;
 
     /// <summary>
     /// Initialize must run before the scene music is chosen and played, because the service only
     /// receives the mixer and sources here.
     /// </summary>
-    public void Construct(SettingService audioService, SceneID sceneID)
+    public void Construct(SettingService settingService, SceneID sceneID)
     {
-        _audioService = audioService;
-        _audioService.Initialize(_mixer, _music, _sound);
-        _audioService.SetMusicFor(sceneID);
-        _audioService.PlayMusic();
+        _settingService = settingService;
+        _settingService.Initialize(_mixer, _music, _sound);
+        _settingService.SetMusicFor(sceneID);
+        _settingService.PlayMusic();
     }
 }

@@ -24,7 +24,7 @@ public class CameraManager : MonoBehaviour
     [SerializeField] private float maxPivotAngle = 90;
     [SerializeField] private float minPivotAngle = -20;
 
-    private Vector3 _cameraFolllowVelocity = Vector3.zero;
+    private Vector3 _cameraFollowVelocity = Vector3.zero;
     private float _lookAngle;
     private float _pivotAngle;
     private float _defaultPosition;
@@ -54,7 +54,7 @@ public class CameraManager : MonoBehaviour
     private void FollowTarget()
     {
         // Smoothing time is in seconds; 0.04 catches up within a few frames.
-        Vector3 targetPosition = Vector3.SmoothDamp(transform.position, _targetTransform.position, ref _cameraFolllowVelocity, _cameraFollowSmooth);
+        Vector3 targetPosition = Vector3.SmoothDamp(transform.position, _targetTransform.position, ref _cameraFollowVelocity, _cameraFollowSmooth);
         transform.position = targetPosition;
     }
 

@@ -38,7 +38,7 @@ public class HUDController : MonoBehaviour
     /// <summary>
     /// Must run after Construct; the pause menu starts hidden.
     /// </summary>
-    public void Inititalize()
+    public void Initialize()
     {
         _pauseMenu.ContinueGameButton.Construct(this);
         _pauseMenu.MainMenuButton.Construct(_levelService, _gameControlService, _saveLoadService);

@@ -66,9 +66,9 @@ namespace Assets.Scripts.Data.DataTypes
         /// <summary>
         /// position is not set here and keeps its default value.
         /// </summary>
-        public SaveZone(int iD, bool isTrigerred)
+        public SaveZone(int id, bool isTrigerred)
         {
-            ID = iD;
+            ID = id;
             IsTrigerred = isTrigerred;
         }
     }

@@ -22,12 +22,12 @@ namespace Assets.Scripts.Infrastructure.Services
             _loadingScreen = loadingScreen;
         }
 
-        public void LoadScene(SceneID sceneID, Action OnLoaded = null)
+        public void LoadScene(SceneID sceneID, Action onLoaded = null)
         {
-            _coroutineRunner.StartCoroutine(LoadSceneRoutine(sceneID, OnLoaded));
+            _coroutineRunner.StartCoroutine(LoadSceneRoutine(sceneID, onLoaded));
         }
 
-        private IEnumerator LoadSceneRoutine(SceneID sceneID, Action OnLoaded = null)
+        private IEnumerator LoadSceneRoutine(SceneID sceneID, Action onLoaded = null)
         {
             _loadingScreen.Show();
 
@@ -39,7 +39,7 @@ namespace Assets.Scripts.Infrastructure.Services
 
             // Runs after the scene has loaded but before the fade starts, so setup happens under
             // the cover.
-            OnLoaded?.Invoke();
+            onLoaded?.Invoke();
 
             _loadingScreen.Hide();
         }

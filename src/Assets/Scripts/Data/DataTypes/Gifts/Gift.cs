@@ -14,9 +14,9 @@ namespace Assets.Scripts.Data.DataTypes.Gifts
         public float GiftValue;
         public GiftState GiftState;
 
-        public Gift(int Id, float giftValue, GiftState giftState)
+        public Gift(int id, float giftValue, GiftState giftState)
         {
-            ID = Id;
+            ID = id;
             GiftValue = giftValue;
             GiftState = giftState;
         }

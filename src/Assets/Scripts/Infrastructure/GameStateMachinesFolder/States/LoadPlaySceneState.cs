@@ -29,7 +29,7 @@ namespace Assets.Scripts.Infrastructure.GameStateMachinesFolder.States
         private ProgressService _progressService;
         private GameStateMachine _gameStateMachine;
         private StaticDataService _staticDataService;
-        private GameControlService _gameControllService;
+        private GameControlService _gameControlService;
 
         public LoadPlaySceneState(GameStateMachine gameStateMachine, ServiceLocator serviceLocator, SceneLoader sceneLoader)
         {
@@ -62,7 +62,7 @@ namespace Assets.Scripts.Infrastructure.GameStateMachinesFolder.States
             _saveLoadService = _serviceLocator.GetService<SaveLoadService>();
             _progressService = _serviceLocator.GetService<ProgressService>();
             _staticDataService = _serviceLocator.GetService<StaticDataService>();
-            _gameControllService = _serviceLocator.GetService<GameControlService>();
+            _gameControlService = _serviceLocator.GetService<GameControlService>();
             _settingService = _serviceLocator.GetService<SettingService>();
             _bankService = _serviceLocator.GetService<BankService>();
             _levelService = _serviceLocator.GetService<LevelService>();
@@ -83,7 +83,7 @@ namespace Assets.Scripts.Infrastructure.GameStateMachinesFolder.States
             ConstructPlayer();
             ConstructUI();
             ConstructMap();
-            _gameControllService.ContinueGameForPlay();
+            _gameControlService.ContinueGameForPlay();
         }
 
         private GameObject ConstructAudio()

@@ -97,7 +97,7 @@ namespace Assets.Scripts.Infrastructure.GameStateMachinesFolder.States
         private void InitializeServices()
         {
             InitializeLevelService();
-            InitializeSettigService();
+            InitializeSettingService();
             InitializeBankService();
             InitializeBodyPartService();
             InitializeShopService();
@@ -110,7 +110,7 @@ namespace Assets.Scripts.Infrastructure.GameStateMachinesFolder.States
             _serviceLocator.GetService<LevelService>().LoadLevels();
         }
 
-        private void InitializeSettigService()
+        private void InitializeSettingService()
         {
             _serviceLocator.GetService<SettingService>().LoadAudioVolume();
         }

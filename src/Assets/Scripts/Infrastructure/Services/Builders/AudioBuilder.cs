@@ -11,21 +11,21 @@ namespace Assets.Scripts.Infrastructure.Services.Builders
 public class AudioBuilder : IAudioBuilder
 {
     private Factory _factory;
-    private SettingService _audioService;
+    private SettingService _settingService;
 
-    public AudioBuilder(Factory factory, SettingService audioService)
+    public AudioBuilder(Factory factory, SettingService settingService)
     {
         _factory = factory;
-        _audioService = audioService;
+        _settingService = settingService;
     }
 
     public GameObject Build(SceneID sceneID)
     {
-        GameObject _backgroundAudio = _factory.Create(AssetPaths.MUSIC);
-        var _backgroundAudioScript = _backgroundAudio.GetComponent<BackgroundAudio>();
+        GameObject backgroundAudio = _factory.Create(AssetPaths.MUSIC);
+        var backgroundAudioScript = backgroundAudio.GetComponent<BackgroundAudio>();
         // The scene ID is passed to the audio script, which chooses what to play from it.
-        _backgroundAudioScript.Construct(_audioService, sceneID);
-        return _backgroundAudio;
+        backgroundAudioScript.Construct(_settingService, sceneID);
+        return backgroundAudio;
     }
 
     public GameObject Build()

@@ -63,7 +63,7 @@ public class HUDBuilder : IBuilder
         // The player has to be built first: the controller takes the PlayerDeath component from
         // the current player.
         hudController.Construct(_levelService, _gameControlService, _saveLoadService, _settingService, _bankService, _playerBuilder.GetPlayer().GetComponent<PlayerDeath>());
-        hudController.Inititalize();
+        hudController.Initialize();
     }
 }
 }

@@ -30,12 +30,12 @@ public class PlayerBuilder : IBuilder
     private GameObject _currentPlayer;
     private Dictionary<Type, IBodyPart> _bodyPartPlaces = new Dictionary<Type, IBodyPart>();
 
-    public PlayerBuilder(Factory factory, BodyPartService bodyPartService, StaticDataService staticDataService, GameControlService gcs, LevelService levelService, SettingService settingService)
+    public PlayerBuilder(Factory factory, BodyPartService bodyPartService, StaticDataService staticDataService, GameControlService gameControlService, LevelService levelService, SettingService settingService)
     {
         _factory = factory;
         _bodyPartService = bodyPartService;
         _staticService = staticDataService;
-        _gameControlService = gcs;
+        _gameControlService = gameControlService;
         _levelService = levelService;
         _settingService = settingService;
     }

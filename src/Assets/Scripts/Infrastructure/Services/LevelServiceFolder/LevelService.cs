@@ -144,10 +144,10 @@ namespace Assets.Scripts.Infrastructure.Services.LevelServiceFolder
             OnLevelComplete?.Invoke();
         }
 
-        public void OpenStage(StageID StageID)
+        public void OpenStage(StageID stageID)
         {
-            _selectedLevel.Stages.Find(x => x.ID == StageID).IsOpened = true;
-            OnStageOpen?.Invoke(StageID);
+            _selectedLevel.Stages.Find(x => x.ID == stageID).IsOpened = true;
+            OnStageOpen?.Invoke(stageID);
         }
 
         /// <summary>
