@@ -54,8 +54,7 @@ public class CameraManager : MonoBehaviour
     private void FollowTarget()
     {
         // Smoothing time is in seconds; 0.04 catches up within a few frames.
-        Vector3 targetPosition = Vector3.SmoothDamp(transform.position, _targetTransform.position, ref _cameraFollowVelocity, _cameraFollowSmooth);
-        transform.position = targetPosition;
+        transform.position = Vector3.SmoothDamp(transform.position, _targetTransform.position, ref _cameraFollowVelocity, _cameraFollowSmooth);
     }
 
     private void RotateCamera()
@@ -70,13 +69,11 @@ public class CameraManager : MonoBehaviour
 
         Vector3 rotation = Vector3.zero;
         rotation.y = _lookAngle;
-        Quaternion targetRotation = Quaternion.Euler(rotation);
-        transform.rotation = targetRotation;
+        transform.rotation = Quaternion.Euler(rotation);
 
         rotation = Vector3.zero;
         rotation.x = _pivotAngle;
-        targetRotation = Quaternion.Euler(rotation);
-        _cameraPivot.localRotation = targetRotation;
+        _cameraPivot.localRotation = Quaternion.Euler(rotation);
     }
 
     private void HandleCameraCollision()
@@ -89,7 +86,7 @@ public class CameraManager : MonoBehaviour
         direction.Normalize();
 
         if (Physics.SphereCast
-            (_cameraPivot.transform.position, _cameraCollisionRadius, direction, out hit, Mathf.Abs(targetPosition), _collisionLayers))
+            (_cameraPivot.position, _cameraCollisionRadius, direction, out hit, Mathf.Abs(targetPosition), _collisionLayers))
         {
             float distance = Vector3.Distance(_cameraPivot.position, hit.point);
             // The camera is pulled in to just short of the hit; for example, a hit 3 units away

@@ -1,4 +1,3 @@
-using System.Linq;
 using Assets.Scripts.Data.DataTypes;
 using Assets.Scripts.Infrastructure.Services;
 using Assets.Scripts.Infrastructure.Services.AudioServiceFolder;
@@ -44,7 +43,7 @@ public class Map : MonoBehaviour
     {
         // Only active children are found, because the inactive flag is not passed; inactive walls,
         // zones, coins and finishes are never wired.
-        foreach (LevelStageView stageWall in GetComponentsInChildren<LevelStageView>().ToList())
+        foreach (LevelStageView stageWall in GetComponentsInChildren<LevelStageView>())
         {
             stageWall.Construct(_levelService);
         }

@@ -105,8 +105,7 @@ public class PlayerLocomotion : MonoBehaviour
 
     private void HandleRotation()
     {
-        Vector3 targetDirection = Vector3.zero;
-        targetDirection = _cameraObject.forward * _inputManager.InputMovement.y;
+        Vector3 targetDirection = _cameraObject.forward * _inputManager.InputMovement.y;
         targetDirection += _cameraObject.right * _inputManager.InputMovement.x;
         targetDirection.y = 0;
         targetDirection.Normalize();
@@ -117,8 +116,7 @@ public class PlayerLocomotion : MonoBehaviour
             targetDirection = transform.forward;
 
         Quaternion targetRotation = Quaternion.LookRotation(targetDirection);
-        Quaternion playerRotation = Quaternion.Slerp(transform.rotation, targetRotation, _rotationSpeed * Time.deltaTime);
-        transform.rotation = playerRotation;
+        transform.rotation = Quaternion.Slerp(transform.rotation, targetRotation, _rotationSpeed * Time.deltaTime);
     }
 
     private void HandleFallingAndLanding()
@@ -186,9 +184,8 @@ public class PlayerLocomotion : MonoBehaviour
         {
             // The jump height value is used directly as the upward speed in units per second, not
             // as a height.
-            float jumpingVelocity = jumpHeight;
             Vector3 playerVelocity = _moveDirection;
-            playerVelocity.y = jumpingVelocity;
+            playerVelocity.y = jumpHeight;
             // The whole velocity is replaced: the horizontal part is the unit move direction, so
             // the jump starts at 1 unit per second horizontally.
             _rigidbody.velocity = playerVelocity;

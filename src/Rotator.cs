@@ -14,7 +14,7 @@ public class Rotator : MonoBehaviour
         Vector3 eulerAngles = transform.rotation.eulerAngles;
         // Example: a direction of (0, 1, 0), a speed of 90 and a 0.02 second step turn the object
         // 1.8 degrees per step.
-        Vector3 targetRotation = new Vector3(eulerAngles.x, eulerAngles.y, eulerAngles.z) + _direction * _speed * Time.fixedDeltaTime;
+        Vector3 targetRotation = eulerAngles + _direction * _speed * Time.fixedDeltaTime;
         // A smooth value of 1 applies the full step; smaller values apply only part of it each
         // step.
         transform.rotation = Quaternion.Lerp(Quaternion.Euler(eulerAngles), Quaternion.Euler(targetRotation), _smooth);

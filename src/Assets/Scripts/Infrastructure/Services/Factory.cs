@@ -34,6 +34,6 @@ namespace Assets.Scripts.Infrastructure.Services
             => Object.Instantiate(prefab.gameObject, position, Quaternion.identity);
 
         public GameObject Create(GameObject prefab, Transform parent, Vector3 position)
-            => Object.Instantiate(prefab.gameObject, position, Quaternion.identity, parent);
+            => Object.Instantiate(prefab, position, Quaternion.identity, parent);
     }
 }

@@ -75,8 +75,7 @@ namespace Assets.Scripts.Logic.Player
             else
             {
                 // A new checkpoint starts the count at 1 for this death.
-                _deathCount = 0;
-                _deathCount++;
+                _deathCount = 1;
                 _lastDeathPosition = _currentLevel.SavedPosition.ToVector3();
             }
 

@@ -88,8 +88,7 @@ namespace Assets.Scripts.Infrastructure.GameStateMachinesFolder.States
 
         private GameObject ConstructAudio()
         {
-            GameObject gameObject = _serviceLocator.GetService<AudioBuilder>().Build(SceneID.Play);
-            return gameObject;
+            return _serviceLocator.GetService<AudioBuilder>().Build(SceneID.Play);
         }
 
         private void ConstructUI()
@@ -101,8 +100,7 @@ namespace Assets.Scripts.Infrastructure.GameStateMachinesFolder.States
 
         private GameObject ConstructRoot()
         {
-            GameObject gameObject = _serviceLocator.GetService<UIRootBuilder>().Build();
-            return gameObject;
+            return _serviceLocator.GetService<UIRootBuilder>().Build();
         }
 
         private GameObject ConstructHUD(GameObject root)
@@ -122,7 +120,7 @@ namespace Assets.Scripts.Infrastructure.GameStateMachinesFolder.States
         {
             // The loaded scene must contain an active Map. If it does not, FindObjectOfType
             // returns null and this line throws.
-            Map map = Object.FindObjectOfType<Map>().GetComponent<Map>();
+            Map map = Object.FindObjectOfType<Map>();
             map.Construct(_levelService.GetCurrentLevel(), _saveLoadService, _levelService, _settingService, _bankService, _factory);
         }
     }

@@ -161,8 +161,7 @@ namespace Assets.Scripts.Infrastructure.GameStateMachinesFolder.States
         private BankData CreateNewBankData()
         {
             // New progress starts with no money.
-            BankData bankData =  new(0);
-            return bankData;
+            return new(0);
         }
 
         private LevelData CreateNewLevelData()

@@ -172,7 +172,7 @@ namespace Assets.Scripts.Infrastructure.Services.BodyPartServiceFolder
             }
             else if (_selectedBodyPart is Legs)
             {
-                _openedLegs.Add((bodyPart.Name), (bodyPart as Legs));
+                _openedLegs.Add(bodyPart.Name, bodyPart as Legs);
             }
         }
 

@@ -22,9 +22,8 @@ public class AudioBuilder : IAudioBuilder
     public GameObject Build(SceneID sceneID)
     {
         GameObject backgroundAudio = _factory.Create(AssetPaths.MUSIC);
-        var backgroundAudioScript = backgroundAudio.GetComponent<BackgroundAudio>();
         // The scene ID is passed to the audio script, which chooses what to play from it.
-        backgroundAudioScript.Construct(_settingService, sceneID);
+        backgroundAudio.GetComponent<BackgroundAudio>().Construct(_settingService, sceneID);
         return backgroundAudio;
     }
 

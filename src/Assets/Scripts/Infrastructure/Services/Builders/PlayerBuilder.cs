@@ -94,7 +94,7 @@ public class PlayerBuilder : IBuilder
             leftArm.transform.rotation = leftArmPlace.transform.rotation;
 
             var rightArmPlace = _bodyPartPlaces[typeof(RightArm)] as RightArmPlace;
-            Destroy((rightArmPlace.transform.GetChild(0).gameObject));
+            Destroy(rightArmPlace.transform.GetChild(0).gameObject);
             GameObject rightArm = _factory.Create(arms.RightArm.Path, rightArmPlace.transform, rightArmPlace.transform.position);
             rightArm.transform.rotation = rightArmPlace.transform.rotation;
         }
@@ -108,7 +108,7 @@ public class PlayerBuilder : IBuilder
             leftLeg.transform.rotation = leftLegPlace.transform.rotation;
 
             var rightLegPlace = _bodyPartPlaces[typeof(RightLeg)] as RightLegPlace;
-            Destroy((rightLegPlace.transform.GetChild(0).gameObject));
+            Destroy(rightLegPlace.transform.GetChild(0).gameObject);
             GameObject rightLeg = _factory.Create(legs.RightLeg.Path, rightLegPlace.transform, rightLegPlace.transform.position);
             rightLeg.transform.rotation = rightLegPlace.transform.rotation;
         }

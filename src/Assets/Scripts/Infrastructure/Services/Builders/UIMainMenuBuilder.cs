@@ -67,7 +67,7 @@ public class UIMainMenuBuilder : IBuilder
     public GameObject Build()
     {
         // Initialize must run first so _root is set.
-        GameObject mainMenu = _factory.Create(AssetPaths.MAIN_MENU, _root.transform);
+        GameObject mainMenu = _factory.Create(AssetPaths.MAIN_MENU, _root);
 
         ConstructMoneyButton(mainMenu);
         ConstructStartWindow(mainMenu);
